@@ -1,0 +1,43 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Fades in on player contact, then loads Scene after 2 seconds.
+/// </summary>
+public class SceneChanger : MonoBehaviour
+{
+    FadeInFadeOut fade;
+    public string Scene;
+    void Start()
+    {
+        fade = FindObjectOfType<FadeInFadeOut>(); 
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    /// <summary>
+    /// Despite the name, this loads the configured Scene, not GameOver.
+    /// </summary>
+    void FadeToGameOver(){
+        SceneManager.LoadScene(Scene);
+    }
+
+    private void OnTriggerEnter2D(Collider2D collision) {
+        if (collision.gameObject.tag == "Player") {
+            fade.FadeIn();
+            Invoke("FadeToGameOver", 2f);
+        }
+        
+    }
+
+    private void OnCollisionEnter2D(Collision2D collision) {
+        if (collision.gameObject.tag == "Player") {
+            fade.FadeIn();
+            Invoke("FadeToGameOver", 2f);
+        }
+    }
+}
