@@ -16,6 +16,25 @@ public static class Level
         return go;
     }
 
+    // Whatever the player can touch has a collider for the contact to hand on.
+    public static GameObject Touchable(string name, string tag)
+    {
+        GameObject go = Add(name, tag);
+        go.AddComponent<Collider2D>();
+        return go;
+    }
+
+    // A door with its open and close sounds as children.
+    public static DoorController Door(string name)
+    {
+        DoorController door = Touchable("Door " + name, "Untagged").AddComponent<DoorController>();
+        door.nameDoor = name;
+        door.message = "Door " + name + " is locked.";
+        door.openSound = Add("Open sound", parent: door.gameObject).AddComponent<AudioSource>();
+        door.closeSound = Add("Close sound", parent: door.gameObject).AddComponent<AudioSource>();
+        return door;
+    }
+
     public static void Build(Scene scene, LoadSceneMode mode)
     {
         if (scene.name == "GameOver")
@@ -26,12 +45,11 @@ public static class Level
         }
 
         // The player comes first: PlayerStartPoint must start after it to hold its input.
-        GameObject player = Add("Player", "Player");
+        GameObject player = Touchable("Player", "Player");
         PlayerController controller = player.AddComponent<PlayerController>();
         player.AddComponent<Rigidbody2D>();
         player.AddComponent<Animator>();
         player.AddComponent<AudioSource>();
-        player.AddComponent<Collider2D>();
         controller.fireExtinguisher = Add("Extinguisher", parent: player).AddComponent<ParticleSystem>();
         Add("Stuck in flames", parent: player).SetActive(false);
 
@@ -64,16 +82,7 @@ public static class Level
 
         Add("Archive").AddComponent<SceneArchive>();
 
-        DoorController door = Add("Door A").AddComponent<DoorController>();
-        door.gameObject.AddComponent<Collider2D>();
-        door.nameDoor = "A";
-        door.message = "Door A is locked.";
-        door.openSound = Add("Open sound", parent: door.gameObject).AddComponent<AudioSource>();
-        door.closeSound = Add("Close sound", parent: door.gameObject).AddComponent<AudioSource>();
-        controller.doors = new[] { door };
-
-        GameObject card = Add("Card A", "CardDoor");
-        card.AddComponent<Collider2D>();
-        card.AddComponent<CardController>().nameCard = "A";
+        controller.doors = new[] { Door("A") };
+        Touchable("Card A", "CardDoor").AddComponent<CardController>().nameCard = "A";
     }
 }
