@@ -19,7 +19,7 @@ string shown = null;
 for (int frame = 1; !over; frame++)
 {
     PlayerController player = Object.FindObjectOfType<PlayerController>();
-    // Two seconds after the start box closes, the spray is aimed up and right for four seconds.
+    // Once the start box has closed, the spray is aimed up and right from second 5 to second 9.
     Input.mousePosition = new Vector3(700, 450, 0);
     Input.SetMouseButton(frame >= 5 * fps && frame < 9 * fps);
     if (frame == 10 * fps)
