@@ -70,7 +70,7 @@ public class AlienMovement : MonoBehaviour
             rb.velocity = Vector2.zero;
             animator.SetFloat("LastMoveX", animLastMoveX);
             animator.SetFloat("LastMoveY", animLastMoveY);
-            animator.SetBool("IsMoving", isWalking);
+            animator.SetBool("IsMoving", false);
             return;
         } 
         

@@ -8,7 +8,7 @@ using UnityEngine;
 public class SceneArchive : MonoBehaviour
 {
     public string sceneName;
-    public bool created = false;
+    public static bool created = false;
     void Start()
     {
         // GameOver is never recorded, so a retry always returns to the level that was lost.
@@ -16,8 +16,8 @@ public class SceneArchive : MonoBehaviour
             sceneName = SceneManager.GetActiveScene().name;
             
         }
-        // created is per instance and starts false, so every new copy keeps itself alive instead
-        // of being destroyed.
+        // created is shared by every copy, so only the first archive is kept and each later copy
+        // destroys itself.
         if (created == false){
             DontDestroyOnLoad(gameObject);
             created = true;

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: objects, components and the transform hierarchy, written from
 // the calls that src/ makes.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -27,6 +28,10 @@ namespace UnityEngine
                         if (c is T found) return found;
             return null;
         }
+
+        // A read-back for the tests: every active one, as FindObjectOfType would find them.
+        public static T[] FindObjectsOfType<T>() where T : Object =>
+            Host.objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<T>().ToArray();
     }
 #pragma warning restore CS0660, CS0661
 

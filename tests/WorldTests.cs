@@ -174,7 +174,10 @@ public class WorldTests
         Assert.Equal("Level3", Object.FindObjectOfType<SceneArchive>().sceneName);
         Object.FindObjectOfType<GameOverButton>().yourButton.onClick.Invoke();
         Host.RunFrame(Play.Dt);
+        Host.RunFrame(Play.Dt);
         Assert.Equal("Level3", SceneManager.GetActiveScene().name);
+        // The level's own archive gives way to the one kept from before.
+        Assert.Single(Object.FindObjectsOfType<SceneArchive>());
     }
 
     [Fact]
