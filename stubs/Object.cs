@@ -20,16 +20,9 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (GameObject go in Host.objects)
-                if (go.activeInHierarchy)
-                    foreach (Component c in go.components)
-                        if (c is T found) return found;
-            return null;
-        }
+        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 
-        // A read-back for the tests: every active one, as FindObjectOfType would find them.
+        // Every active one; the tests read it back to count them.
         public static T[] FindObjectsOfType<T>() where T : Object =>
             Host.objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<T>().ToArray();
     }
