@@ -32,7 +32,7 @@ public class PlayerController : MonoBehaviour
     public bool shooting;
     private static bool playerExists;
 
-    private float particularSystemZ;
+    private float particleSystemZ;
 
     /// <summary>
     /// Level time limit in seconds, 240 being four minutes.
@@ -91,7 +91,7 @@ public class PlayerController : MonoBehaviour
         animMoveY = -1;
         // Original particle depth, reused so the spray can be moved to the other side of the
         // player when aiming down.
-        particularSystemZ = fireExtinguisher.gameObject.transform.position.z;
+        particleSystemZ = fireExtinguisher.gameObject.transform.position.z;
 
         isMoving = true;
         canMove = true;
@@ -126,7 +126,7 @@ public class PlayerController : MonoBehaviour
          if (Input.GetMouseButton(0) && extinguisherAmmo > 0 && canMove && isMoving)
          {
              exhausted = false;
-            fireExtinguisher.gameObject.transform.position = new Vector3(transform.position.x, transform.position.y - 0.1f, particularSystemZ);
+            fireExtinguisher.gameObject.transform.position = new Vector3(transform.position.x, transform.position.y - 0.1f, particleSystemZ);
             // One charge per frame, so 10000 charges last about 167 seconds of spraying at 60 fps.
             extinguisherAmmo--;
             extinguisherSound.UnPause();
@@ -168,7 +168,7 @@ public class PlayerController : MonoBehaviour
                 animMoveY = -1;
                 // When aiming down, the spray is moved to the negated depth so it draws on the
                 // other side of the player sprite.
-                fireExtinguisher.gameObject.transform.position = new Vector3(transform.position.x, transform.position.y - 0.15f, -particularSystemZ);
+                fireExtinguisher.gameObject.transform.position = new Vector3(transform.position.x, transform.position.y - 0.15f, -particleSystemZ);
             }
 
             fireExtinguisher.gameObject.transform.rotation = Quaternion.Euler(-180f + angle, -90f, 90f);
