@@ -19,17 +19,14 @@ public class SceneChanger : MonoBehaviour
         
     }
 
-    /// <summary>
-    /// Despite the name, this loads the configured Scene, not GameOver.
-    /// </summary>
-    void FadeToGameOver(){
+    void LoadScene(){
         SceneManager.LoadScene(Scene);
     }
 
     private void OnTriggerEnter2D(Collider2D collision) {
         if (collision.gameObject.tag == "Player") {
             fade.FadeIn();
-            Invoke("FadeToGameOver", 2f);
+            Invoke("LoadScene", 2f);
         }
         
     }
@@ -37,7 +34,7 @@ public class SceneChanger : MonoBehaviour
     private void OnCollisionEnter2D(Collision2D collision) {
         if (collision.gameObject.tag == "Player") {
             fade.FadeIn();
-            Invoke("FadeToGameOver", 2f);
+            Invoke("LoadScene", 2f);
         }
     }
 }
