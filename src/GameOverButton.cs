@@ -12,8 +12,7 @@ public class GameOverButton : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Button btn = yourButton.GetComponent<Button>();
-        btn.onClick.AddListener(TaskOnClick);
+        yourButton.onClick.AddListener(TaskOnClick);
     }
 
     void TaskOnClick(){

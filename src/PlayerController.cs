@@ -143,7 +143,6 @@ public class PlayerController : MonoBehaviour
              // aim.
              Vector2 lookDir = mousePos - transform.position;
              angle = Mathf.Atan2(lookDir.y, lookDir.x) * Mathf.Rad2Deg;
-             Quaternion rotation = Quaternion.AngleAxis(angle, Vector3.forward);
              
 
              // Recoil goes opposite the aim, which makes the extinguisher the only means of

@@ -25,8 +25,7 @@ public class PlayerFlyingController : MonoBehaviour
     void Update()
     {
         if (isPlayerInsideArea){
-            Vector3 direction = Vector2.MoveTowards(player.transform.position, space.transform.position, speed*Time.deltaTime);
-            player.transform.position = direction;
+            player.transform.position = Vector2.MoveTowards(player.transform.position, space.transform.position, speed*Time.deltaTime);
             // The player's up axis is pointed at the target; leaving the area resets the rotation
             // to zero.
             player.transform.up = space.transform.position - player.transform.position;

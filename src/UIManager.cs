@@ -21,10 +21,10 @@ public class UIManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        ammoBar.maxValue = (float)playerController.getMaxExtinguisherAmmo();
-        ammoBar.value = (float)playerController.getCurrentExtinguisherAmmo();
+        ammoBar.maxValue = playerController.getMaxExtinguisherAmmo();
+        ammoBar.value = playerController.getCurrentExtinguisherAmmo();
         // Charge as a whole percentage of the maximum, e.g. 30 of 40 shows 75 %.
-        ammoText.text = "Ammo: " + Mathf.RoundToInt(((float)playerController.getCurrentExtinguisherAmmo() / (float)playerController.getMaxExtinguisherAmmo()) *100).ToString() + " %";
+        ammoText.text = "Ammo: " + Mathf.RoundToInt(((float)playerController.getCurrentExtinguisherAmmo() / playerController.getMaxExtinguisherAmmo()) *100).ToString() + " %";
 
         if (playerController.timerIsRunning)
         {
