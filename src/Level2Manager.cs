@@ -33,7 +33,6 @@ public class Level2Manager : MonoBehaviour
             Transform child = gameObject.transform.GetChild(0);
             child.parent = null;
             child.gameObject.GetComponent<AudioSource>().Play();
-            child.parent = null;
             Destroy(child.gameObject, 3);
 
             for (int i=0; i < blueButton.Length; i++){

@@ -133,8 +133,6 @@ public class PlayerController : MonoBehaviour
 
             shooting = true;
              fireExtinguisher.gameObject.SetActive(true);
-
-             extinguisherSound.UnPause();
              
              
              mousePos = Input.mousePosition;
@@ -189,7 +187,6 @@ public class PlayerController : MonoBehaviour
          {
              extinguisherSound.Pause();
              fireExtinguisher.gameObject.SetActive(false);
-             extinguisherSound.Pause();
 
              shooting = false;
          }
