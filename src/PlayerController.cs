@@ -70,8 +70,7 @@ public class PlayerController : MonoBehaviour
         fade = FindObjectOfType<FadeInFadeOut>();
         cardDoors = new string[10];
         indexLastAppendedCardDoors = 0;
-        // Full charge; it must equal getMaxExtinguisherAmmo and the refill value.
-        extinguisherAmmo = 10000;
+        extinguisherAmmo = getMaxExtinguisherAmmo();
         rb = gameObject.GetComponent<Rigidbody2D>();
         animator = gameObject.GetComponent<Animator>();
         dialogueManager = FindObjectOfType<DialogueManager>();
@@ -226,7 +225,7 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     void OnTriggerEnter2D(Collider2D collision){
         if (collision.tag == "Extinguisher"){
-            extinguisherAmmo = 10000;
+            extinguisherAmmo = getMaxExtinguisherAmmo();
             // Pickup sound child is detached so it outlives the destroyed pickup and is removed 2
             // seconds later.
             Transform child = collision.transform.GetChild(0);
@@ -314,7 +313,7 @@ public class PlayerController : MonoBehaviour
     }
     
     /// <summary>
-    /// Keep in step with the 10000 set in Start and on refill.
+    /// The full charge, set in Start and on refill.
     /// </summary>
     public int getMaxExtinguisherAmmo(){
         return 10000;
