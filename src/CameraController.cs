@@ -8,7 +8,6 @@ public class CameraController : MonoBehaviour
     public GameObject followPlayer;
     private Vector3 position;
     private float speed = 20f;
-    private static bool cameraExists;
     void Start()
     {   
     }

@@ -16,7 +16,6 @@ public class PlayerController : MonoBehaviour
     private float angle;
     
     private Vector3 mousePos;
-    private Vector3 worldPosition;
     
     private Rigidbody2D rb;
 
@@ -30,7 +29,6 @@ public class PlayerController : MonoBehaviour
     public ParticleSystem fireExtinguisher;
     public AudioSource extinguisherSound;
     public bool shooting;
-    private static bool playerExists;
 
     private float particleSystemZ;
 
@@ -63,8 +61,6 @@ public class PlayerController : MonoBehaviour
     FadeInFadeOut fade;
 
     public bool exhausted;
-
-    private GameObject abortedChild;
     void Start()
     {
         fade = FindObjectOfType<FadeInFadeOut>();

@@ -9,7 +9,6 @@ public class UIManager : MonoBehaviour
     public Slider ammoBar;
     public Text ammoText, timerText;
     public PlayerController playerController;
-    static bool UIExists;
 
 
     // Start is called before the first frame update
